@@ -20,8 +20,8 @@ public class CCat : MonoBehaviour
     //고양이들 애니메이션
     public void RandomSelectIdleAni()
     {
-        // Plays only on SceneMain while the main scene's state is None.
-        if(Application.loadedLevelName == "SceneMain" && this.mSceneMain.mState != CSceneMain.State.Rolling && this.mSceneMain.mState == CSceneMain.State.None)
+        // Plays only on SceneMain while the main scene's state is Ready.
+        if(Application.loadedLevelName == "SceneMain" && this.mSceneMain.mState != CSceneMain.State.Rolling && this.mSceneMain.mState == CSceneMain.State.Ready)
         {
             // Integer Range excludes 5, giving 0 to 4; folding 4 into 0 gives Idle0 two draws in
             // five and Idle1 to Idle3 one each.

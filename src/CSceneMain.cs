@@ -366,9 +366,7 @@ public class CSceneMain : MonoBehaviour
                 HaveCatCount++;
             }
         }
-        // Here the balance must be strictly above the price, while Start uses >=. With an exact
-        // balance, this screen shows set A but the menu dot is on.
-        if (CDataManager.GetInst().mSetMoney > CDataManager.GetInst().mRandomDrawCatPrice)
+        if (CDataManager.GetInst().mSetMoney >= CDataManager.GetInst().mRandomDrawCatPrice)
         {
             if (HaveCatCount < CDataManager.GetInst().mHaveCats.Length)
             {

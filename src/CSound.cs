@@ -5,6 +5,13 @@ using UnityEngine;
 /// </summary>
 public class CSound
 {
+    public enum ESOUND_ID
+    {
+        ATTACK_CAT_1 = 6,
+        ATTACK_CAT_2 = 7,
+        ATTACK_CAT_3 = 8
+    }
+
     private static CSound mInstance = null;
 
     private CSoundBundle mSoundFile;
