@@ -110,11 +110,6 @@ namespace UnityEngine
         {
             return mGameObject.GetComponent<T>();
         }
-
-        public T GetComponentInChildren<T>()
-        {
-            return mGameObject.GetComponentInChildren<T>();
-        }
     }
 
     public class MonoBehaviour : Component
