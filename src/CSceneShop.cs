@@ -150,9 +150,8 @@ public class CSceneShop : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            // Escape goes back to the main scene on Android. GetKey can fire on several frames, so
-            // the load may be requested more than once.
-            if (Input.GetKey(KeyCode.Escape))
+            // Escape goes back to the main scene on Android, once for each press.
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 OnClickBackScene();
             }
@@ -373,16 +372,21 @@ public class CSceneShop : MonoBehaviour
     public void OnClickRandomDrawCat()
     {
         CSound.GetInst().PlaySound(2, false);
+        // A draw needs the price and an unowned cat among the ones drawn, index 1 up to Count-1.
+        if (CDataManager.GetInst().mSetMoney < CDataManager.GetInst().mRandomDrawCatPrice
+            || System.Array.IndexOf(CDataManager.GetInst().mHaveCats, 0, 1, CDataManager.GetInst().mCatsList.Count - 1) < 0)
+        {
+            return;
+        }
         mBtnGoGacha.SetActive(false);
         mBtnCloseGacha.SetActive(false);
 
         mCats[nowCatNumber].SetActive(false);
         mLocks[nowCatNumber].SetActive(false);
 
-        // The price is taken before checking whether any cat is left to draw.
         CDataManager.GetInst().mSetMoney -= CDataManager.GetInst().mRandomDrawCatPrice;
-        // Rejection sampling: this loop ends only if some index from 1 up to Count-1 is still 0.
-        // Index 0 is never drawn. If every drawable cat is owned, it loops forever.
+        // Rejection sampling: the check above leaves some index from 1 up to Count-1 at 0. Index 0
+        // is never drawn.
         while (true)
         {
             mRandomSelect = Random.Range(1, CDataManager.GetInst().mCatsList.Count);
@@ -423,9 +427,8 @@ public class CSceneShop : MonoBehaviour
         SettingBackground();
 
 
-        int notHaveCatCount = 0;
-        // notHaveCatCount is always 0, so this test passes whenever the array has any slots.
-        if (notHaveCatCount < CDataManager.GetInst().mHaveCats.Length)
+        int notHaveCatCount = CDataManager.GetInst().mHaveCats.Length - HaveCatCount;
+        if (notHaveCatCount > 0 && CDataManager.GetInst().mSetMoney >= CDataManager.GetInst().mRandomDrawCatPrice)
         {
             mBtnRandomCatBuy.SetActive(true);
         }
