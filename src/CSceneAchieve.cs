@@ -25,8 +25,7 @@ public class CSceneAchieve : MonoBehaviour
     public Sprite[] mSoundBtnState = new Sprite[2];
     /// <summary>
     /// Three buttons per achievement, in the order state 0, 1, 2. Achievement k uses indices 3k to
-    /// 3k+2, so the last achievement shown here, 13, uses 39 to 41. Slots 42 to 44 are never
-    /// toggled by BtnSetting.
+    /// 3k+2, so the last achievement, 14, uses 42 to 44.
     /// </summary>
     public GameObject[] mAchieveBtn = new GameObject[45];
 	
@@ -54,9 +53,9 @@ public class CSceneAchieve : MonoBehaviour
 		// hook.
 		mMoney.text = CDataManager.GetInst().mSetMoney.ToString();
 
-		// GetKey stays true for as long as the key is held, so a long press can request the scene
-		// load on several frames before the scene unloads.
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey (KeyCode.Escape)) 
+		// GetKeyDown is true only on the frame of the press, so a long press requests the scene
+		// load once.
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown (KeyCode.Escape)) 
 		{
 		    OnClickBackScene();
 		}
@@ -356,14 +355,32 @@ public class CSceneAchieve : MonoBehaviour
                 mAchieveBtn[41].SetActive(true);
                 break;
         }
+
+        switch (CDataManager.GetInst().mSetAchievList[14])
+        {
+            case 0:
+                mAchieveBtn[42].SetActive(true);
+                mAchieveBtn[43].SetActive(false);
+                mAchieveBtn[44].SetActive(false);
+                break;
+            case 1:
+                mAchieveBtn[42].SetActive(false);
+                mAchieveBtn[43].SetActive(true);
+                mAchieveBtn[44].SetActive(false);
+                break;
+            case 2:
+                mAchieveBtn[42].SetActive(false);
+                mAchieveBtn[43].SetActive(false);
+                mAchieveBtn[44].SetActive(true);
+                break;
+        }
         
     }
 
 
     public void PupUpWindowSetting(int tTxt ,int tComplete, float tMin, float tMax)
     {
-        // A tTxt outside 0 to 13 leaves the previous title in place. Popup14 passes 14, so it
-        // reuses whatever title was shown last.
+        // A tTxt outside 0 to 14 leaves the previous title in place.
         switch (tTxt)
         {
             case 0:
@@ -407,6 +424,9 @@ public class CSceneAchieve : MonoBehaviour
             break;
             case 13:
                 mPupUpAchieveTxt.text = "HIGH HIGH SCORE";
+            break;
+            case 14:
+                mPupUpAchieveTxt.text = "WATCHING ADV";
             break;
         }
 
