@@ -199,9 +199,9 @@ public class CSceneMain : MonoBehaviour
         }
             
 
-        // Start lasts until SetRolling fires, so these triggers and the Invoke are repeated on
-        // every frame of that 0.2 s window; each pending Invoke ends up setting Rolling again.
-        if (mState == State.Start)
+        // Start lasts until SetRolling fires, so the triggers and the Invoke are sent only while
+        // no SetRolling is pending.
+        if (mState == State.Start && !IsInvoking("SetRolling"))
         {
             mPaperAni.SetTrigger("StartRoll");
             mCatAni.SetTrigger("Roll");

@@ -120,6 +120,11 @@ namespace UnityEngine
         {
             Engine.AddTimer(this, methodName, time);
         }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.HasTimer(this, methodName);
+        }
     }
 
     public class Transform : Component
