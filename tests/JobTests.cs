@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -293,6 +294,11 @@ public class JobTests
         Assert.NotEqual(0, tCat);
         Assert.Equal(0, Play.Saved().mMoney);
         Assert.Equal(2, Play.Saved().mHaveCats.Count(c => c == 1));
+        Assert.DoesNotContain("BtnDraw", Play.Look());
+
+        Play.Press("OnClickRandomDrawCat");
+        Assert.Equal(0, CDataManager.GetInst().mSetMoney);
+        Assert.Equal(tCat, CDataManager.GetInst().mSetCat);
 
         Engine.Run(1.1f);
         Assert.Contains("sound GachaBox\nsound GachaJump\nsound GachaCat", Play.mLog.ToString().Replace("\r", ""));
@@ -304,13 +310,31 @@ public class JobTests
     }
 
     [Fact]
+    public void Gacha_DrawsTheLastCatThenNoMore()
+    {
+        Play.StartAtMenu(Play.Save(600, Enumerable.Range(0, 17).ToArray()));
+        Play.Press("OnClickShop");
+        Engine.Step();
+        Play.Press("OnClickOpenCatGachaUI");
+        Play.Press("OnClickRandomDrawCat");
+        Assert.Equal(17, CDataManager.GetInst().mSetCat);
+        Assert.DoesNotContain("BtnDraw", Play.Look());
+
+        Assert.True(Task.Run(() => Play.Press("OnClickRandomDrawCat")).Wait(5000), "the draw did not end");
+        Assert.Equal(300, Play.Saved().mMoney);
+    }
+
+    [Fact]
     public void Achievements_ShowStatesAPopupAndPayOnClaim()
     {
-        Play.StartAtMenu(Play.Save(0, 0), new CAchievementsData { mTotalScore = 250 });
+        CAchievementsData tAchievements = new CAchievementsData { mTotalScore = 250 };
+        tAchievements.mAchievList[14] = 1;
+        Play.StartAtMenu(Play.Save(0, 0), tAchievements);
         Play.Press("OnClickAchieve");
         Engine.Step();
         Assert.Contains("Achieve0_1", Play.Look());
         Assert.Contains("Achieve1_0", Play.Look());
+        Assert.DoesNotContain("Achieve14_0", Play.Look());
 
         Play.Press("Popup1");
         string tScreen = Play.Look();
@@ -327,6 +351,10 @@ public class JobTests
         Assert.Equal(100, Play.Saved().mMoney);
         Assert.Equal(2, Play.SavedAchievements().mAchievList[0]);
         Assert.Equal(100, Play.SavedAchievements().mTotalMoney);
+
+        Play.Press("Complete14");
+        Assert.Contains("Achieve14_2", Play.Look());
+        Assert.DoesNotContain("Achieve14_1", Play.Look());
 
         Play.Back();
         Engine.Step();
