@@ -310,7 +310,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Gacha_DrawsTheLastCatThenNoMore()
+    public async Task Gacha_DrawsTheLastCatThenNoMore()
     {
         Play.StartAtMenu(Play.Save(600, Enumerable.Range(0, 17).ToArray()));
         Play.Press("OnClickShop");
@@ -320,7 +320,7 @@ public class JobTests
         Assert.Equal(17, CDataManager.GetInst().mSetCat);
         Assert.DoesNotContain("BtnDraw", Play.Look());
 
-        Assert.True(Task.Run(() => Play.Press("OnClickRandomDrawCat")).Wait(5000), "the draw did not end");
+        await Task.Run(() => Play.Press("OnClickRandomDrawCat")).WaitAsync(System.TimeSpan.FromSeconds(5));
         Assert.Equal(300, Play.Saved().mMoney);
     }
 
