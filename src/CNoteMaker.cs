@@ -13,7 +13,7 @@ public class CNoteMaker : MonoBehaviour
 
     void Start ()
     {
-        MotherCanvas = (FindObjectOfType<CSceneMain>()).gameObject;
+        MotherCanvas = FindObjectOfType<CSceneMain>().gameObject;
         mScene = FindObjectOfType<CSceneMain>();
         ScreenHeight = Screen.height;
         // Scales speeds to the screen size: at 1200 px high, factor 2 turns speed 300 into 600.

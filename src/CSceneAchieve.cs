@@ -448,8 +448,7 @@ public class CSceneAchieve : MonoBehaviour
             // Float division, so a target of 1000 with progress 250 gives a fill of 0.25. Progress
             // above the target gives a value over 1, which Image.fillAmount clamps to 1. A target
             // of 0 yields NaN or Infinity instead of throwing.
-            float mAchiveBarAmount = tMin / tMax;
-            mAchieveBar.fillAmount = mAchiveBarAmount;
+            mAchieveBar.fillAmount = tMin / tMax;
         }
     }
 

@@ -445,16 +445,13 @@ public class CSceneShop : MonoBehaviour
 
     public void SettingBackground()
     {
-        int nowHaveCatNum = nowCatNumber;
-
-
         // Owned cats use background 0 and locked cats use background 1. Any other value leaves the
         // sprite unchanged.
-        if (CDataManager.GetInst().mHaveCats[nowHaveCatNum] == 1)
+        if (CDataManager.GetInst().mHaveCats[nowCatNumber] == 1)
         {
             mBackGround.sprite = CDataManager.GetInst().mBackGroundsList[0];
         }
-        if (CDataManager.GetInst().mHaveCats[nowHaveCatNum] == 0)
+        if (CDataManager.GetInst().mHaveCats[nowCatNumber] == 0)
         {
             mBackGround.sprite = CDataManager.GetInst().mBackGroundsList[1];
         }
