@@ -60,10 +60,10 @@ public class CSceneShop : MonoBehaviour
         setCatNumber = CDataManager.GetInst().mSetCat;
         nowCatNumber = setCatNumber;
 
-        // The arrays are fixed at 18 slots. mCatsList must not hold more than 18 entries, and
-        // next/back wrap over all 18, so every slot needs a cat.
-        mCats = new GameObject[18];
-        mLocks = new GameObject[18];
+        // The arrays are fixed at mMaxCatCount (18) slots. mCatsList must not hold more entries,
+        // and next/back wrap over all of them, so every slot needs a cat.
+        mCats = new GameObject[CDataManager.GetInst().mMaxCatCount];
+        mLocks = new GameObject[CDataManager.GetInst().mMaxCatCount];
 
         for (int i = 0; i < CDataManager.GetInst().mCatsList.Count; i++)
         {
