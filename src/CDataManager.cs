@@ -253,7 +253,7 @@ public class CDataManager
     /// Compares the best single score with 30 and 100; the total score is checked in
     /// AchieveScoreCheck.
     /// </summary>
-    public void AchieveHighScoretCheck()
+    public void AchieveHighScoreCheck()
     {
         if (mSetHighScore >= mSetAchieveWantCount[12] && mSetAchievList[12] != 2)
         mSetAchievList[12] = 1;
@@ -277,7 +277,7 @@ public class CDataManager
         AchieveCatCountCheck();
         AchieveGamePlayCountCheck();
         AchieveTotalMoneyCheck();
-        AchieveHighScoretCheck();
+        AchieveHighScoreCheck();
         AchieveADVDeleteCheck();
     }
 }

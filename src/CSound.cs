@@ -33,9 +33,9 @@ public class CSound
         return mInstance;
     }
 
-    public void SetSoundFile(CSoundBundle S)
+    public void SetSoundFile(CSoundBundle tSoundBundle)
     {
-        mSoundFile = S;
+        mSoundFile = tSoundBundle;
         // The bundle is kept across scene loads, so the AudioSources in mSoundsAry stay valid.
         Object.DontDestroyOnLoad(mSoundFile);
     }
